@@ -84,7 +84,7 @@ namespace AdventureLib
             {
                 PixSaveState.SetBool(SaveStateName, false);
             }
-            PixGame.Instance.PlaySound("DoorUnlock", Volume);
+            PixGame.Instance.PlaySound(LockSound, Volume);
         }
     }
 }

@@ -1,0 +1,8 @@
+using PixelEngine;
+
+namespace AdventureLib
+{
+    public class AdventureGame : PixGame
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace AdventureLib
+{
+    public class InventoryItem
+    {
+        public String Name { get; set; }
+    }
+}
